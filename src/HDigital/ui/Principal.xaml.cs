@@ -17,6 +17,8 @@ namespace HDigital.ui
     {
 
         private string _archivoCompilacion = "";
+        //último cálculo lanzado: solo él muestra su huella
+        private Thread _calculo;
         public Principal()
         {
             InitializeComponent();
@@ -47,9 +49,10 @@ namespace HDigital.ui
 
         private void setHuellaDigital(string algoritmo, string huella)
         {
+            Thread hilo = Thread.CurrentThread;
             Dispatcher.Invoke(() =>
             {
-                if (((cmbAlgorimo.SelectedItem as ComboBoxItem).Tag as string).Equals(algoritmo, StringComparison.CurrentCultureIgnoreCase))
+                if (hilo == _calculo && ((cmbAlgorimo.SelectedItem as ComboBoxItem).Tag as string).Equals(algoritmo, StringComparison.CurrentCultureIgnoreCase))
                     txtHuellaDigital.Text = huella;
                 else
                     txtHuellaDigital.Text = "";
@@ -60,7 +63,8 @@ namespace HDigital.ui
         {
             setHuellaDigital("", "");
             string algoritmo = (cmbAlgorimo.SelectedItem as ComboBoxItem).Tag as string;
-            new Thread(this.calcularHuellaDigital_background).Start(algoritmo);
+            _calculo = new Thread(this.calcularHuellaDigital_background);
+            _calculo.Start(algoritmo);
         }
 
         void calcularHuellaDigital_background(object param)
@@ -71,26 +75,34 @@ namespace HDigital.ui
                 setHuellaDigital(algoritmo, "");
                 return;
             }
-            switch (algoritmo)
+            try
             {
-                case "MD5":
-                    setHuellaDigital(algoritmo, UtilCifrado.getFileHash<MD5CryptoServiceProvider>(_archivoCompilacion));
-                    break;
-                case "SHA1":
-                    setHuellaDigital(algoritmo, UtilCifrado.getFileHash< SHA1CryptoServiceProvider>(_archivoCompilacion));
-                    break;
-                case "SHA256":
-                    setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA256CryptoServiceProvider>(_archivoCompilacion));
-                    break;
-                case "SHA384":
-                    setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA384CryptoServiceProvider>(_archivoCompilacion));
-                    break;
-                case "SHA512":
-                    setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA512CryptoServiceProvider>(_archivoCompilacion));
-                    break;
-                default:
-                    setHuellaDigital(algoritmo, "");
-                    break;
+                switch (algoritmo)
+                {
+                    case "MD5":
+                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<MD5CryptoServiceProvider>(_archivoCompilacion));
+                        break;
+                    case "SHA1":
+                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash< SHA1CryptoServiceProvider>(_archivoCompilacion));
+                        break;
+                    case "SHA256":
+                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA256CryptoServiceProvider>(_archivoCompilacion));
+                        break;
+                    case "SHA384":
+                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA384CryptoServiceProvider>(_archivoCompilacion));
+                        break;
+                    case "SHA512":
+                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA512CryptoServiceProvider>(_archivoCompilacion));
+                        break;
+                    default:
+                        setHuellaDigital(algoritmo, "");
+                        break;
+                }
+            }
+            catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException)
+            {
+                //el archivo no se pudo leer: sin huella, como si no existiera
+                setHuellaDigital(algoritmo, "");
             }
         }
 
