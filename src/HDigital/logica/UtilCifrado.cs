@@ -51,8 +51,7 @@ namespace HDigital.logica
                                 where Y : System.Text.Encoding, new()
         {
             //convierto el string en una secuencia de bytes
-            byte[] data = null;
-            data = new Y().GetBytes(value);
+            byte[] data = new Y().GetBytes(value);
 
             //creo un Stringbuilder para hacconformar el hash
             StringBuilder sb = new StringBuilder();
