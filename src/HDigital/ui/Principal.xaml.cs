@@ -16,7 +16,7 @@ namespace HDigital.ui
     public partial class Principal : Window
     {
 
-        private string _archivoCompilacion = "";
+        private string _archivoSeleccionado = "";
         //último cálculo lanzado: solo él muestra su huella
         private Thread _calculo;
         public Principal()
@@ -37,7 +37,7 @@ namespace HDigital.ui
             dialog.Filter = " Todos los archivos (*.*)|*.*";
             if (dialog.ShowDialog() == true)
             {
-                _archivoCompilacion = dialog.FileName;
+                _archivoSeleccionado = dialog.FileName;
                 calcularHuellaDigital();
             }
         }
@@ -70,7 +70,7 @@ namespace HDigital.ui
         void calcularHuellaDigital_background(object param)
         {
             string algoritmo = param as string;
-            if (algoritmo == null || string.IsNullOrEmpty(_archivoCompilacion) || !System.IO.File.Exists(_archivoCompilacion))
+            if (algoritmo == null || string.IsNullOrEmpty(_archivoSeleccionado) || !System.IO.File.Exists(_archivoSeleccionado))
             {
                 setHuellaDigital(algoritmo, "");
                 return;
@@ -80,19 +80,19 @@ namespace HDigital.ui
                 switch (algoritmo)
                 {
                     case "MD5":
-                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<MD5CryptoServiceProvider>(_archivoCompilacion));
+                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<MD5CryptoServiceProvider>(_archivoSeleccionado));
                         break;
                     case "SHA1":
-                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash< SHA1CryptoServiceProvider>(_archivoCompilacion));
+                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash< SHA1CryptoServiceProvider>(_archivoSeleccionado));
                         break;
                     case "SHA256":
-                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA256CryptoServiceProvider>(_archivoCompilacion));
+                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA256CryptoServiceProvider>(_archivoSeleccionado));
                         break;
                     case "SHA384":
-                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA384CryptoServiceProvider>(_archivoCompilacion));
+                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA384CryptoServiceProvider>(_archivoSeleccionado));
                         break;
                     case "SHA512":
-                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA512CryptoServiceProvider>(_archivoCompilacion));
+                        setHuellaDigital(algoritmo, UtilCifrado.getFileHash<SHA512CryptoServiceProvider>(_archivoSeleccionado));
                         break;
                     default:
                         setHuellaDigital(algoritmo, "");
